@@ -1,0 +1,71 @@
+using UnityEngine;
+using System.Xml.Linq;
+using System.Linq;
+
+public class TextController: MonoBehaviour
+{
+	public TextAsset ConfigAsset;
+
+    private void Awake()
+    {
+    	ReadItem ();
+    }
+
+
+
+
+    //物品
+    private void ReadItem()
+    {
+		XElement doc = XElement.Parse(ConfigAsset.ToString());
+
+        var list = doc.Element("items")
+            .Elements("item")
+            .Select(element => new ItemInfo
+            {
+                Id = int.Parse(element.Attribute("id").Value),
+                Name = element.Attribute("name").Value,
+
+            });
+        foreach (var item in list)
+        {
+            Res.ItemInfos.Add(item.Id, item);
+        }
+
+
+        var list1 = doc.Element("states")
+            .Elements("state")
+            .Select(element => new StateInfo{
+            	Type=int.Parse(element.Attribute("type").Value),
+            	Play=int.Parse(element.Attribute("play").Value),
+            	Eat=int.Parse(element.Attribute("eat").Value),
+            	Bathe=int.Parse(element.Attribute("bathe").Value),
+            	Shit=int.Parse(element.Attribute("shit").Value),
+            	Sleep=int.Parse(element.Attribute("sleep").Value),
+            });
+
+        foreach (var state in list1)
+        {
+            Res.StateInfos.Add(state.Type, state);
+        }
+
+
+        var list2 = doc.Element("propertys")
+            .Elements("property")
+            .Select(element => new PropertyInfo{
+            	Level=int.Parse(element.Attribute("level").Value),
+            	Exp=int.Parse(element.Attribute("exp").Value)
+            });//涉及到linq
+
+        foreach (var property in list2)
+        {
+            Res.PropertyInfos.Add(property.Level, property);
+        }
+    }
+
+	public void ShowTestConfig(){
+		var itemresult = Res.ItemInfos;
+		var propertyresult = Res.PropertyInfos;
+		var stateresult = Res.StateInfos;
+	}
+}
