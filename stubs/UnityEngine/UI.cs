@@ -1,0 +1,65 @@
+// Stand-in for the Unity engine (UnityEngine.UI and UnityEngine.Events): images, texts, buttons and their events.
+// Nothing is drawn; the host shows texts and sprite names.
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour { }
+
+    public class Image : Graphic
+    {
+        float fill = 1;
+
+        public Sprite sprite { get; set; }
+
+        public float fillAmount
+        {
+            get => fill;
+            set => fill = Mathf.Clamp01(value);
+        }
+
+        // Placeholder sprites have no size, so the rect keeps its own.
+        public void SetNativeSize() { }
+    }
+
+    public class Text : Graphic
+    {
+        public string text { get; set; } = "";
+    }
+
+    public class Button : Behaviour
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public bool interactable { get; set; } = true;
+    }
+
+    public class CanvasScaler : Behaviour
+    {
+        public float matchWidthOrHeight { get; set; }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase { }
+
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+        public void RemoveAllListeners() => listeners.Clear();
+
+        public void Invoke()
+        {
+            foreach (var call in listeners.ToArray()) call();
+        }
+    }
+}
