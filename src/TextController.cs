@@ -61,6 +61,60 @@ public class TextController: MonoBehaviour
         {
             Res.PropertyInfos.Add(property.Level, property);
         }
+
+
+        var list3 = doc.Element("tasks")
+            .Elements("task")
+            .Select(element => new TaskInfo{
+            	Type=int.Parse(element.Attribute("type").Value),
+            	Count=int.Parse(element.Attribute("count").Value),
+            	Reward=int.Parse(element.Attribute("reward").Value)
+            });
+
+        foreach (var task in list3)
+        {
+            Res.TaskInfos.Add(task.Type, task);
+        }
+
+
+        var list4 = doc.Element("toys")
+            .Elements("toy")
+            .Select(element => new ToyInfo{
+            	Id=int.Parse(element.Attribute("id").Value),
+            	ItemId=int.Parse(element.Attribute("itemid").Value)
+            });
+
+        foreach (var toy in list4)
+        {
+            Res.ToyInfos.Add(toy.Id, toy);
+        }
+
+
+        //签到和魔法卡片奖励按行号存取
+        var list5 = doc.Element("signrewards")
+            .Elements("signreward")
+            .Select(element => new SignRewardInfo{
+            	ItemId=int.Parse(element.Attribute("itemid").Value),
+            	Number=int.Parse(element.Attribute("number").Value)
+            });
+
+        foreach (var sign in list5)
+        {
+            Res.SignRewardInfos.Add(Res.SignRewardInfos.Count, sign);
+        }
+
+
+        var list6 = doc.Element("rewards")
+            .Elements("reward")
+            .Select(element => new RewardInfo{
+            	Itemid=int.Parse(element.Attribute("itemid").Value),
+            	Count=int.Parse(element.Attribute("count").Value)
+            });
+
+        foreach (var reward in list6)
+        {
+            Res.RewardInfos.Add(Res.RewardInfos.Count, reward);
+        }
     }
 
 	public void ShowTestConfig(){

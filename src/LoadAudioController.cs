@@ -1,0 +1,6 @@
+/// <summary>
+/// The start screen's click sounds: an AudioController with nothing of its own.
+/// </summary>
+public class LoadAudioController : AudioController
+{
+}

@@ -1,0 +1,6 @@
+//玩具
+public class ToyInfo
+{
+	public int Id;
+	public int ItemId;
+}
