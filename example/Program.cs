@@ -1,0 +1,203 @@
+// The host's part: starts the game at its start screen (Loading) and reads one command a line,
+// running frames of the stand-in engine and printing each new call to the phone's activity.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+	const string Help = "commands: tap PATH | frames N | send PATH METHOD [ARG] | key NAME | mouse X Y [down|up] | drag PATH DX DY | show [PATH] | pref KEY | quit (quote a PATH or ARG with spaces)";
+	static int printedCalls;
+
+	public static void Main(string[] args)
+	{
+		Application.systemLanguage = args.Contains("--chinese") ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
+		if (args.Contains("--offline")) {
+			Application.internetReachability = NetworkReachability.NotReachable;
+		}
+		Scenes.Register();
+		SceneManager.LoadScene("Loading");
+		Engine.Frame();
+		Console.WriteLine(Help);
+		PrintCalls();
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit") {
+			List<string> words = Split(line);
+			if (words.Count == 0) {
+				continue;
+			}
+			try {
+				Run(words);
+			} catch (Exception e) {
+				Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
+			}
+			PrintCalls();
+		}
+	}
+
+	static void Run(List<string> words)
+	{
+		string rest = string.Join(" ", words.Skip(1));
+		switch (words[0]) {
+		case "tap":
+			if (!Engine.Click(Find(rest))) {
+				Console.WriteLine("refused: " + rest + " is not shown");
+			}
+			Engine.Frame();
+			break;
+		case "frames":
+			Engine.Frames(int.Parse(words[1]));
+			break;
+		case "send":
+			Send(Find(words[1]), words[2], words.Count > 3 ? words[3] : null);
+			Engine.Frame();
+			break;
+		case "key":
+			Input.PressKey(Enum.Parse<KeyCode>(words[1], true));
+			Engine.Frame();
+			break;
+		case "mouse":
+			Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
+			if (words.Count > 3) {
+				Input.SetMouseButton(words[3] == "down");
+			}
+			Engine.Frame();
+			break;
+		case "drag":
+			Engine.Drag(Find(string.Join(" ", words.Skip(1).Take(words.Count - 3))), new Vector2(float.Parse(words[^2]), float.Parse(words[^1])));
+			Engine.Frame();
+			break;
+		case "show":
+			foreach (GameObject root in words.Count > 1 ? new[] { Find(rest) } : Engine.RootObjects.ToArray()) {
+				Show(root.transform, 0);
+			}
+			break;
+		case "pref":
+			Console.WriteLine(CryptoPrefs.HasKey(words[1]) ? words[1] + " = " + CryptoPrefs.GetInt(words[1], 0) : words[1] + " is not saved");
+			break;
+		default:
+			Console.WriteLine(Help);
+			break;
+		}
+	}
+
+	// Unity's SendMessage, as the Android plugin, an animation event or a physics event delivers it.
+	static void Send(GameObject target, string method, string arg)
+	{
+		if (arg == null) {
+			target.SendMessage(method);
+			return;
+		}
+		Type parameter = target.GetComponents<MonoBehaviour>()
+			.Select(behaviour => behaviour.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+			.Where(found => found != null && found.GetParameters().Length == 1)
+			.Select(found => found.GetParameters()[0].ParameterType).FirstOrDefault() ?? typeof(string);
+		object value = arg;
+		if (parameter == typeof(GameObject)) {
+			value = Find(arg);
+		} else if (parameter == typeof(Collider)) {
+			value = Find(arg).GetComponent<Collider>();
+		} else if (parameter != typeof(string)) {
+			value = Convert.ChangeType(arg, parameter);
+		}
+		target.SendMessage(method, value);
+	}
+
+	// A path from a root object ("Canvas/Start/Music"), or else any live object of that name.
+	static GameObject Find(string path)
+	{
+		string[] parts = path.Split('/', 2);
+		foreach (GameObject root in Engine.RootObjects.OrderBy(root => !root.activeSelf)) {
+			if (root.name == parts[0]) {
+				Transform found = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
+				if (found != null) {
+					return found.gameObject;
+				}
+			}
+		}
+		foreach (GameObject root in Engine.RootObjects) {
+			Transform found = Named(root.transform, path);
+			if (found != null) {
+				return found.gameObject;
+			}
+		}
+		throw new ArgumentException("no object " + path);
+	}
+
+	static Transform Named(Transform parent, string name)
+	{
+		if (parent.name == name) {
+			return parent;
+		}
+		foreach (Transform child in parent) {
+			Transform found = Named(child, name);
+			if (found != null) {
+				return found;
+			}
+		}
+		return null;
+	}
+
+	// The active objects with their texts, sprite names and animation states.
+	static void Show(Transform node, int depth)
+	{
+		if (!node.gameObject.activeSelf) {
+			return;
+		}
+		string line = new string(' ', depth * 2) + node.name;
+		Text text = node.GetComponent<Text>();
+		Image image = node.GetComponent<Image>();
+		Animator animator = node.GetComponent<Animator>();
+		if (text != null) {
+			line += " \"" + text.text + "\"";
+		}
+		if (image != null && image.sprite != null) {
+			line += " [" + image.sprite.name + "]";
+		}
+		if (image != null && image.fillAmount < 1) {
+			line += " fill " + image.fillAmount.ToString("0.00");
+		}
+		if (animator != null && animator.CurrentState != null) {
+			line += " <" + animator.CurrentState + ">";
+		}
+		if (depth == 0 || node.GetComponent<Collider>() != null) {
+			line += " at " + node.position;
+		}
+		Console.WriteLine(line);
+		foreach (Transform child in node) {
+			Show(child, depth + 1);
+		}
+	}
+
+	static List<string> Split(string line)
+	{
+		List<string> words = new List<string>();
+		string word = null;
+		bool quoted = false;
+		foreach (char c in line + " ") {
+			if (c == '"') {
+				quoted = !quoted;
+				word = word ?? "";
+			} else if (c == ' ' && !quoted) {
+				if (word != null) {
+					words.Add(word);
+				}
+				word = null;
+			} else {
+				word = (word ?? "") + c;
+			}
+		}
+		return words;
+	}
+
+	static void PrintCalls()
+	{
+		for (; printedCalls < Engine.ActivityCalls.Count; printedCalls++) {
+			Console.WriteLine("activity: " + Engine.ActivityCalls[printedCalls]);
+		}
+	}
+}
