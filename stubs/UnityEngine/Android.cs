@@ -7,12 +7,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string className;
         bool isActivity;
 
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className) { this.className = className; }
 
         public void Call(string methodName, params object[] args)
         {
@@ -20,22 +20,12 @@ namespace UnityEngine
                 Engine.ActivityCalls.Add(methodName + "(" + string.Join(", ", (args ?? new object[0]).Select(a => Convert.ToString(a, CultureInfo.InvariantCulture))) + ")");
         }
 
-        public T Call<T>(string methodName, params object[] args)
-        {
-            Call(methodName, args);
-            return default;
-        }
-
-        public void CallStatic(string methodName, params object[] args) { }
-
         public T GetStatic<T>(string fieldName)
         {
             if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject))
                 return (T)(object)new AndroidJavaObject("android.app.Activity") { isActivity = true };
             return default;
         }
-
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -8,17 +8,10 @@ namespace UnityEngine
         public string CurrentState { get; private set; } = "";
 
         public void Play(string stateName) => CurrentState = stateName;
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(CurrentState);
     }
 
     public struct AnimatorStateInfo
     {
-        readonly string state;
-
-        internal AnimatorStateInfo(string state) { this.state = state; }
-
-        public bool IsName(string name) => name == state || name == "Base Layer." + state;
     }
 
     public class AudioSource : Behaviour

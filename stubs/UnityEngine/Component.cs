@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
-        internal bool awoken, started, live;   // Awake ran; Start ran; OnEnable sent (OnDisable not yet)
+        internal bool awoken, started;   // Awake ran; Start ran
 
         public GameObject gameObject => go;
         public Transform transform => go.transform;
@@ -15,9 +15,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -31,7 +29,6 @@ namespace UnityEngine
             {
                 if (enabledValue == value) return;
                 enabledValue = value;
-                if (this is MonoBehaviour mb && awoken) Engine.Refresh(mb);
             }
         }
 
@@ -48,9 +45,6 @@ namespace UnityEngine
                 Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Time.frameCount + Engine.FramesFor(time) });
         }
 
-        public void CancelInvoke() => Engine.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
-
         // Runs the routine at once up to its first yield, then one step a frame (see Engine.Frame).
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -63,11 +57,6 @@ namespace UnityEngine
             Engine.coroutines.Add(c);
             Engine.Step(c);
             return c;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var c in Engine.coroutines) if (ReferenceEquals(c.owner, this)) c.done = true;
         }
     }
 }

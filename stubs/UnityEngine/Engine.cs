@@ -20,7 +20,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public int due;
-            public bool cancelled;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -38,8 +37,6 @@ namespace UnityEngine
 
         // True while a scene builder runs: Awake waits until the builder has returned.
         public static bool Building { get; internal set; }
-
-        public static bool QuitRequested { get; internal set; }
 
         public static List<GameObject> RootObjects => objects.Where(o => !o.destroyed && o.transform.parentT is null).ToList();
 
@@ -78,7 +75,7 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => i.due <= Time.frameCount).OrderBy(i => i.due).ToList())
             {
                 invokes.Remove(inv);
-                if (!inv.cancelled && !inv.target.destroyed) Call(inv.target, inv.method);
+                if (!inv.target.destroyed) Call(inv.target, inv.method);
             }
 
             // 7. One step of each coroutine that is due; those of inactive or destroyed objects end.
@@ -86,7 +83,7 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) c.done = true;
-                else if (Time.frameCount >= c.resume && (c.waitFor is Coroutine w ? w.done : !(c.waitFor is AsyncOperation op) || op.isDone)) Step(c);
+                else if (Time.frameCount >= c.resume) Step(c);
             }
 
             // 8. Delayed destroys that are due.
@@ -101,15 +98,14 @@ namespace UnityEngine
             Input.NextFrame();
             scripts.RemoveAll(mb => mb.destroyed);
             coroutines.RemoveAll(c => c.done);
-            invokes.RemoveAll(i => i.cancelled);
         }
 
-        // A tap on a UI button: refused (false) unless the object is shown and its Button is enabled and interactable.
+        // A tap on a UI button: refused (false) unless the object is shown and its Button is enabled.
         public static bool Click(GameObject go)
         {
             if (go == null || !go.activeInHierarchy) return false;
             Button button = go.GetComponent<Button>();
-            if (button == null || !button.enabled || !button.interactable) return false;
+            if (button == null || !button.enabled) return false;
             var data = Pointer(go);
             foreach (var c in go.components.ToArray())
             {
@@ -164,7 +160,6 @@ namespace UnityEngine
             Application.systemLanguage = SystemLanguage.English;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Building = false;
-            QuitRequested = false;
         }
 
         // ---- lifecycle ----
@@ -182,7 +177,7 @@ namespace UnityEngine
                 foreach (var d in Subtree(child.gameObject)) yield return d;
         }
 
-        // Awake (once) and OnEnable for a script whose object is active.
+        // Awake (once) for a script whose object is active.
         internal static void Wake(MonoBehaviour mb)
         {
             if (!mb.awoken)
@@ -190,16 +185,6 @@ namespace UnityEngine
                 mb.awoken = true;
                 Call(mb, "Awake");
             }
-            Refresh(mb);
-        }
-
-        // Sends OnEnable or OnDisable when the script's enabled-and-active state has changed.
-        internal static void Refresh(MonoBehaviour mb)
-        {
-            bool on = mb.isActiveAndEnabled;
-            if (on == mb.live) return;
-            mb.live = on;
-            Call(mb, on ? "OnEnable" : "OnDisable");
         }
 
         // Wakes the active scripts of a new or newly active hierarchy (not while a scene is being built).
@@ -221,7 +206,6 @@ namespace UnityEngine
             foreach (var go in Subtree(root).ToArray())
                 foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray())
                 {
-                    if (mb.awoken) Refresh(mb);
                     foreach (var c in coroutines) if (ReferenceEquals(c.owner, mb)) c.done = true;
                 }
         }
@@ -253,17 +237,10 @@ namespace UnityEngine
                 go.transform.parentT?.children.Remove(go.transform);
                 objects.RemoveAll(o => o.destroyed);
             }
-            else if (obj is Transform)
-                Report(new InvalidOperationException("Destroying the transform component is not permitted. Destroy the GameObject instead."));
             else if (obj is Component c)
             {
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.live)
-                    {
-                        mb.live = false;
-                        Call(mb, "OnDisable");
-                    }
                     if (mb.awoken) Call(mb, "OnDestroy");
                 }
                 c.destroyed = true;
@@ -300,7 +277,7 @@ namespace UnityEngine
             if (result is IEnumerator routine) mb.StartCoroutine(routine);
         }
 
-        // One step of a coroutine, up to its next yield; every yield waits at least a frame.
+        // One step of a coroutine, up to its next yield; every yield waits a frame.
         internal static void Step(Coroutine c)
         {
             bool more;
@@ -311,15 +288,7 @@ namespace UnityEngine
                 c.done = true;
                 return;
             }
-            object y = c.routine.Current;
-            c.waitFor = y is Coroutine || y is AsyncOperation ? y : null;
-            c.resume = Time.frameCount + (y is WaitForSeconds w ? Math.Max(1, FramesFor(w.seconds)) : 1);
-        }
-
-        internal static void CancelInvokes(MonoBehaviour target, string method)
-        {
-            foreach (var i in invokes)
-                if (ReferenceEquals(i.target, target) && (method == null || i.method == method)) i.cancelled = true;
+            c.resume = Time.frameCount + 1;
         }
 
         static void Guard(Action action)

@@ -13,8 +13,6 @@ namespace UnityEngine
         internal bool keep;          // DontDestroyOnLoad
         internal bool dying;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -57,8 +55,6 @@ namespace UnityEngine
         }
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {

@@ -46,9 +46,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider == null ? null : collider.transform;
     }
 
     public class Collider : Component
@@ -78,7 +76,7 @@ namespace UnityEngine
                     if (disc < 0) continue;
                     float t = -b - Mathf.Sqrt(disc);
                     if (t < 0 || t > maxDistance || (found && t >= hitInfo.distance)) continue;
-                    hitInfo = new RaycastHit { collider = col, distance = t, point = ray.origin + ray.direction * t };
+                    hitInfo = new RaycastHit { collider = col, distance = t };
                     found = true;
                 }
             }

@@ -8,7 +8,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 0.02f;
-        public static float time => (float)(frameCount * 0.02);
         public static int frameCount { get; internal set; }
     }
 
@@ -30,9 +29,6 @@ namespace UnityEngine
     {
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        // Nothing to close here: the host sees Engine.QuitRequested.
-        public static void Quit() => Engine.QuitRequested = true;
     }
 
     public enum KeyCode
@@ -44,14 +40,13 @@ namespace UnityEngine
     // Only the left mouse button (0) exists. A press or release set by the host is seen for the next frame.
     public static class Input
     {
-        static bool held, down, up;
+        static bool held, down;
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
 
         public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
         // Host API.
@@ -60,14 +55,13 @@ namespace UnityEngine
             if (pressed == held) return;
             held = pressed;
             if (pressed) down = true;
-            else up = true;
         }
 
         public static void PressKey(KeyCode key) => keysDown.Add(key);
 
         internal static void NextFrame()
         {
-            down = up = false;
+            down = false;
             keysDown.Clear();
         }
 
@@ -81,9 +75,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
     }
 
@@ -98,11 +89,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => prefs[key] = value;
-        public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static void SetInt(string key, int value) => prefs[key] = value;
-        public static void DeleteKey(string key) => prefs.Remove(key);
         public static void DeleteAll() => prefs.Clear();
-        public static void Save() { }
     }
 
     // The game's art and sound are missing: a load gives a blank placeholder named after its path.

@@ -5,9 +5,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour { }
-
-    public class Image : Graphic
+    public class Image : Behaviour
     {
         float fill = 1;
 
@@ -23,7 +21,7 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
-    public class Text : Graphic
+    public class Text : Behaviour
     {
         public string text { get; set; } = "";
     }
@@ -33,7 +31,6 @@ namespace UnityEngine.UI
         public class ButtonClickedEvent : UnityEvent { }
 
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-        public bool interactable { get; set; } = true;
     }
 
     public class CanvasScaler : Behaviour
@@ -45,7 +42,6 @@ namespace UnityEngine.UI
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase { }
 
@@ -54,8 +50,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
