@@ -161,11 +161,14 @@ public static class Program
 		if (image != null && image.fillAmount < 1) {
 			line += " fill " + image.fillAmount.ToString("0.00");
 		}
-		if (animator != null && animator.CurrentState != null) {
+		if (animator != null && !string.IsNullOrEmpty(animator.CurrentState)) {
 			line += " <" + animator.CurrentState + ">";
 		}
-		if (depth == 0 || node.GetComponent<Collider>() != null) {
+		if (node.GetComponent<Collider>() != null || node.GetComponent<Camera>() != null) {
 			line += " at " + node.position;
+			if (Camera.main != null && node.root.name != "Canvas") {
+				line += " screen " + (Vector2)Camera.main.WorldToScreenPoint(node.position);
+			}
 		}
 		Console.WriteLine(line);
 		foreach (Transform child in node) {

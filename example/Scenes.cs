@@ -280,7 +280,7 @@ public static class Scenes
 		item.task_icon = Add<Image>("icon", task);
 		item.task_name = Txt("name", task);
 		item.task_count = Txt("count", task);
-		item.fillcount = Add<Image>("fill", task);
+		item.fillcount = Add<Image>("bar", task);
 		item.task_btn = Btn("go", task).GetComponent<Image>();
 		item.task_btn_e = Btn("go_e", task).GetComponent<Image>();
 		item.task_reward_icon = Add<Image>("reward", task);

@@ -399,12 +399,13 @@ public class GameRoot : MonoBehaviour
 		CountTask(3);
 	}
 
-	//荡秋千结束，猫回到待机
+	//荡秋千结束，猫回到待机，回到主界面
 	public void SwingReturn()
 	{
 		AnimationController anim = GetComponent<AnimationController>();
 		anim.cat.Play("idle");
 		anim.special_state = 0;
+		ManagerUI(0);
 		CountTask(2);
 	}
 }

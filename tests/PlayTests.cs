@@ -59,6 +59,7 @@ public class SwingTests : GameTest
 		Assert.Equal(4f, Camera.main.transform.position.y, 4);
 		cat.SendMessage("EndToIdle");
 		Assert.Equal("idle", cat.GetComponent<Animator>().CurrentState);
+		Assert.True(Play.Shown("Canvas/MainUI"));
 		Assert.Equal(0, GameObject.Find("GameData").GetComponent<AnimationController>().special_state);
 		Assert.Equal(1, Play.Pref("cat1_task_type2_count"));
 	}
