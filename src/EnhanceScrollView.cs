@@ -10,16 +10,18 @@ public class EnhanceScrollView : MonoBehaviour
 	public float cellWidth = 600f;
 	private UDragEnhanceView[] items;
 	private float center;
+	private loading load;
 
 	void Start()
 	{
 		items = GetComponentsInChildren<UDragEnhanceView>(true);
+		load = GameObject.Find("GameMusic").GetComponent<loading>();
 		for (int i = 0; i < items.Length; i++) {
 			int index = i;
 			items[i].SetScrollView(this);
 			items[i].GetComponent<Button>().onClick.AddListener(() => SetSelect(index));
 		}
-		SetSelect(GameObject.Find("GameMusic").GetComponent<loading>().cat_id);
+		SetSelect(load.cat_id);
 	}
 
 	public void OnDragEnhanceViewMove(Vector2 delta)
@@ -37,7 +39,7 @@ public class EnhanceScrollView : MonoBehaviour
 	{
 		center = index;
 		UpdateItems();
-		GameObject.Find("GameMusic").GetComponent<loading>().cat_id = index;
+		load.cat_id = index;
 	}
 
 	void UpdateItems()

@@ -80,7 +80,8 @@ public class GameRoot : MonoBehaviour
 		ManagerUI(0);
 		GoToLivingRoom();
 		StartSign();
-		UIRoot.Find("SpecialOffer").GetComponent<SpecialOfferScript>().ShowSpecialOff(IsChinese);
+		SpecialOfferScript offer = UIRoot.Find("SpecialOffer").GetComponent<SpecialOfferScript>();
+		offer.ShowSpecialOff(IsChinese);
 
 		UIRoot.Find("MainUI/task").GetComponent<Button>().onClick.AddListener(() => {
 			ManagerUI(1);
@@ -92,7 +93,6 @@ public class GameRoot : MonoBehaviour
 			ManagerUI(0);
 		});
 		got_magic_btn.GetComponent<Button>().onClick.AddListener(GotMagicReward);
-		SpecialOfferScript offer = UIRoot.Find("SpecialOffer").GetComponent<SpecialOfferScript>();
 		offer.transform.Find("close").GetComponent<Button>().onClick.AddListener(offer.CloseSpecialOff);
 		offer.transform.Find("buy").GetComponent<Button>().onClick.AddListener(offer.SpecialBuy);
 	}

@@ -35,6 +35,16 @@ public class MagicTests : GameTest
 		Engine.Frames(100);
 		Assert.False(Play.Shown("Canvas/MagicCat/card0/OpenBg"));
 
+		// Slots 0, 1, 2 hold rewards 0, 1, 2 (50 gold, 3 food, 1 mouse), and the flip draws slot 0.
+		for (int i = 0; i < 3; i++) {
+			CryptoPrefs.SetInt("cat1_magic_reward" + i, i);
+			CryptoPrefs.SetInt("cat1_magic_reward" + i + "_count", Res.RewardInfos[i].Count);
+		}
+		int seed = 0;
+		do {
+			Random.InitState(++seed);
+		} while (Random.Range(0, 3) != 0);
+		Random.InitState(seed);
 		Play.Tap("Canvas/MagicCat/card2");
 		Assert.Equal(1, Play.Pref("cat1_magic_count"));
 		Assert.Equal(0, Play.Pref("cat1_coin_golds"));
@@ -44,14 +54,11 @@ public class MagicTests : GameTest
 		Assert.Equal(0f, Card(2).localPosition.x);
 		Assert.Equal(540f, Card(1).localPosition.x);
 		Assert.Equal(-540f, Card(0).localPosition.x);
-		string[] prize = Assert.Single(root.Got_Prop_Buffer).Split('&');
-		Assert.Equal("X" + prize[1], Count(2));
-		Assert.Equal(Enumerable.Range(0, 3).Select(i => "X" + Play.Pref("cat1_magic_reward" + i + "_count")).OrderBy(x => x),
-			Enumerable.Range(0, 3).Select(Count).OrderBy(x => x));
+		Assert.Equal("1&50", Assert.Single(root.Got_Prop_Buffer));
+		Assert.Equal(new[] { "X3", "X1", "X50" }, Enumerable.Range(0, 3).Select(Count));
 
-		string stock = prize[0] == "1" ? "cat1_coin_golds" : "cat1_items_" + prize[0];
 		Play.Tap("Canvas/MagicCat/GotBtn");
-		Assert.Equal(int.Parse(prize[1]), CryptoPrefs.GetInt(stock, 0));
+		Assert.Equal(50, Play.Pref("cat1_coin_golds"));
 		Assert.False(Play.Shown("Canvas/MagicCat"));
 		Assert.Null(Play.Find("Canvas").transform.Find("MagicCat/card2"));
 		Assert.Empty(root.Got_Prop_Buffer);
