@@ -49,12 +49,6 @@ namespace UnityEngine
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is Component oc ? oc.gameObject : original as GameObject;
-            if (source is null)
-            {
-                var copy = (Object)original.MemberwiseClone();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject root = CopyObject(source, map);
             foreach (var pair in map)

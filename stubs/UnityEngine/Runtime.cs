@@ -100,8 +100,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             if (loaded.TryGetValue((typeof(T), path), out Object asset)) return (T)asset;
-            if (typeof(T) == typeof(TextAsset)) asset = new TextAsset("");
-            else if (typeof(T) == typeof(Sprite) || typeof(T) == typeof(AudioClip)) asset = (Object)Activator.CreateInstance(typeof(T));
+            if (typeof(T) == typeof(Sprite) || typeof(T) == typeof(AudioClip)) asset = (Object)Activator.CreateInstance(typeof(T));
             else return null;
             asset.name = path;
             loaded[(typeof(T), path)] = asset;
