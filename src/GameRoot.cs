@@ -180,11 +180,14 @@ public class GameRoot : MonoBehaviour
 		UIRoot.Find("MainUI/money/Text").GetComponent<Text>().text = CryptoPrefs.GetInt("cat1_coin_money", 0).ToString();
 	}
 
-	//金币加到金币数，其他物品加到库存
+	//金币加到金币数，其他物品加到库存，工具栏的玩具数随之刷新
 	void AddItem(int itemid, int count)
 	{
 		string key = itemid == 1 ? "cat1_coin_golds" : "cat1_items_" + itemid;
 		CryptoPrefs.SetInt(key, CryptoPrefs.GetInt(key, 0) + count);
+		for (int t = 0; t < Res.ToyInfos.Count; t++) {
+			UIRoot.Find("toolbar/toy_" + t).GetComponent<ToyItem>().SyncToy();
+		}
 	}
 
 	//每日任务：新的一天重置任务，然后每个任务生成一项

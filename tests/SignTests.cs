@@ -36,10 +36,12 @@ public class SignTests : GameTest
 		Play.NewGame();
 		CryptoPrefs.SetInt("cat1_signreward_got", 6);
 		CryptoPrefs.SetInt("cat1_signreward_date", 20000101);
+		CryptoPrefs.SetInt("cat1_signreward_day7", 2);
 		Play.Restart();
 		Assert.True(Play.Shown("Canvas/SignReward/Day7/sevenday"));
 		Play.Tap("Canvas/SignReward/en/GotBtn_e");
 		Assert.Equal(7, Play.Pref("cat1_signreward_got"));
+		Assert.Equal("1", Play.Find("Canvas/toolbar/toy_0/count").GetComponent<UnityEngine.UI.Text>().text);
 		CryptoPrefs.SetInt("cat1_signreward_date", 20000102);
 		Play.Restart();
 		Assert.Equal(0, Play.Pref("cat1_signreward_got"));
