@@ -142,7 +142,8 @@ public static class Program
 		return null;
 	}
 
-	// The active objects with their texts, sprite names and animation states.
+	// The active objects with their texts, sprite names and animation states, and where each object of
+	// the game world is and how it is turned.
 	static void Show(Transform node, int depth)
 	{
 		if (!node.gameObject.activeSelf) {
@@ -164,16 +165,28 @@ public static class Program
 		if (animator != null && !string.IsNullOrEmpty(animator.CurrentState)) {
 			line += " <" + animator.CurrentState + ">";
 		}
-		if (node.GetComponent<Collider>() != null || node.GetComponent<Camera>() != null) {
+		if (node.GetComponent<Collider>() != null || node.GetComponent<Camera>() != null || node.root.name != "Canvas") {
 			line += " at " + node.position;
 			if (Camera.main != null && node.root.name != "Canvas") {
 				line += " screen " + (Vector2)Camera.main.WorldToScreenPoint(node.position);
 			}
 		}
+		if (node.root.name != "Canvas" && node.localRotation != Quaternion.identity) {
+			line += " turned " + Euler(node.localRotation);
+		}
 		Console.WriteLine(line);
 		foreach (Transform child in node) {
 			Show(child, depth + 1);
 		}
+	}
+
+	// Euler angles in degrees, in Unity's order (z, then x, then y), each in -180..180.
+	static Vector3 Euler(Quaternion q)
+	{
+		double x = Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+		double y = Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y));
+		double z = Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z));
+		return new Vector3((float)x, (float)y, (float)z) * Mathf.Rad2Deg;
 	}
 
 	static List<string> Split(string line)

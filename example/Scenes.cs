@@ -137,7 +137,7 @@ public static class Scenes
 		Obj("point", Btn("magic", main), false);
 		GameObject select = Obj("select", main);
 		for (int i = 0; i < 5; i++) {
-			Add<Image>("state" + i, select);
+			Obj("state" + i, select, i == 0).AddComponent<Image>();
 		}
 		GameObject photo = Add<Image>("photo", main).gameObject;
 		photo.transform.localPosition = new Vector3(700, 300, 0);
