@@ -1,9 +1,12 @@
 // The host's part: starts the game at its start screen (Loading) and reads one command a line,
 // running frames of the stand-in engine and printing each new call to the phone's activity.
+// With --saves FILE the saves are read from FILE and written back after each command.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,6 +21,13 @@ public static class Program
 		Application.systemLanguage = args.Contains("--chinese") ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
 		if (args.Contains("--offline")) {
 			Application.internetReachability = NetworkReachability.NotReachable;
+		}
+		int saves = Array.IndexOf(args, "--saves");
+		string savesFile = saves >= 0 ? args[saves + 1] : null;
+		if (savesFile != null && File.Exists(savesFile)) {
+			foreach (var pref in JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(savesFile))) {
+				PlayerPrefs.SetString(pref.Key, pref.Value);
+			}
 		}
 		Scenes.Register();
 		SceneManager.LoadScene("Loading");
@@ -36,6 +46,10 @@ public static class Program
 				Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
 			}
 			PrintCalls();
+			// The saves as they are stored: encrypted keys and values, as the phone keeps them.
+			if (savesFile != null) {
+				File.WriteAllText(savesFile, JsonSerializer.Serialize(PlayerPrefs.Keys.ToDictionary(key => key, key => PlayerPrefs.GetString(key))));
+			}
 		}
 	}
 
