@@ -179,13 +179,14 @@ public static class Program
 		if (animator != null && !string.IsNullOrEmpty(animator.CurrentState)) {
 			line += " <" + animator.CurrentState + ">";
 		}
-		if (node.GetComponent<Collider>() != null || node.GetComponent<Camera>() != null || node.root.name != "Canvas") {
+		bool world = node.root.name != "Canvas";
+		if (world || node.GetComponent<Collider>() != null) {
 			line += " at " + node.position;
-			if (Camera.main != null && node.root.name != "Canvas") {
+			if (Camera.main != null && world) {
 				line += " screen " + (Vector2)Camera.main.WorldToScreenPoint(node.position);
 			}
 		}
-		if (node.root.name != "Canvas" && node.localRotation != Quaternion.identity) {
+		if (world && node.localRotation != Quaternion.identity) {
 			line += " turned " + Euler(node.localRotation);
 		}
 		Console.WriteLine(line);
