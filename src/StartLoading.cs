@@ -55,6 +55,7 @@ public class StartLoading : MonoBehaviour {
 					yield return new WaitForEndOfFrame();
 				}
 			}
+			yield return new WaitForEndOfFrame();
 		}
 		
 		while (op.progress < 0.9f && op.progress >0.3f)
@@ -65,6 +66,7 @@ public class StartLoading : MonoBehaviour {
 				SetLoadingPercentage(displayProgress);
 				yield return new WaitForEndOfFrame();
 			}
+			yield return new WaitForEndOfFrame();
 		}
 		
 		toProgress = 100;
