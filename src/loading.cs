@@ -55,11 +55,8 @@ public class loading : MonoBehaviour
         testLangu();
         //根据屏幕比例获取需要适配的图片高度，并将图片适配
         float Standard = 1f;
-        // Both operands are int, so this is integer division: 1080x1920 portrait gives 0 and
-        // 2340x1080 gives 2, never a fractional ratio.
-        float HW = Screen.width / Screen.height;
-        // With HW truncated, the background height is a whole multiple of 980, e.g. 2 gives 1960
-        // and 0 gives 0.
+        float HW = (float)Screen.width / Screen.height;
+        // The background height is 980 times the width/height ratio, e.g. 1742 at 1920x1080.
         lashenheight = 980f * HW / Standard;
         UI_root.Find("Start/Bg").GetComponent<RectTransform>().sizeDelta = new Vector2(1920, lashenheight);
         UI_root.Find("Select/Bg").GetComponent<RectTransform>().sizeDelta = new Vector2(1920, lashenheight);
@@ -328,9 +325,8 @@ public class loading : MonoBehaviour
     //加载程序界面初始化界面时设置图标状态
     public void ShowMusic()
     {
-        // The setting is reset to 0 before the read, so music always starts on and the first
-        // branch cannot run.
-        CryptoPrefs.SetInt("cat1_setting_music", 0);
+        // The setting starts at 0 (music on) on the first start; a saved choice is kept.
+        if (!CryptoPrefs.HasKey("cat1_setting_music")) CryptoPrefs.SetInt("cat1_setting_music", 0);
         //开启音乐
         if (CryptoPrefs.GetInt("cat1_setting_music", 0) == 1)
         {

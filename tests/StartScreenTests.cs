@@ -14,6 +14,7 @@ public class StartScreenTests : GameTest
 		Assert.False(Play.Shown("Canvas/Select"));
 		Assert.False(Play.Shown("Canvas/Loading"));
 		Assert.Equal(1, Play.Find("Canvas").GetComponent<CanvasScaler>().matchWidthOrHeight);
+		Assert.Equal(980f * 1920 / 1080, Play.Find("Canvas/Start/Bg").GetComponent<RectTransform>().sizeDelta.y, 2);
 		Assert.Equal(new[] { "showOptAD(1760, 1760, 160, 160)", "showBannerAD()", "HasMore()" }, Engine.ActivityCalls);
 		Assert.Equal(0, Play.Pref("Game_AD"));
 
@@ -58,6 +59,11 @@ public class StartScreenTests : GameTest
 		Assert.True(Play.Shown("Canvas/Start/Musicc"));
 		Assert.False(Play.Shown("Canvas/Start/Music"));
 		Assert.Equal(1, Play.Pref("cat1_setting_music"));
+		SceneManager.LoadScene("Loading");
+		Engine.Frame();
+		music = GameObject.Find("GameMusic").GetComponent<AudioSource>();
+		Assert.False(music.enabled);
+		Assert.True(Play.Shown("Canvas/Start/Musicc"));
 		Play.Tap("Canvas/Start/Musicc");
 		Assert.True(music.enabled);
 		Assert.True(Play.Shown("Canvas/Start/Music"));
