@@ -113,8 +113,8 @@ public class bathepaomo : MonoBehaviour {
 		void Update()
 		{
 			// Bubbles grow at 0.6 per second until any one reaches 1.2, then ease back down to
-			// 1.0.
-			if (isclose == false) {
+			// 1.0; clearing stops the pulse.
+			if (isclose == false && isclear == false) {
 				if (isshow == true) {
 					for (int i = 0; i < paomos.Count; i++) {
 						if (paomos [i].gameObject.activeSelf == true) {

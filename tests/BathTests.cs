@@ -59,6 +59,12 @@ public class BathTests : GameTest
 		Assert.Equal(0, Shown("paomop_"));
 		Assert.Equal(2, Shown("paomo_body"));
 		Assert.Equal(0, root.PaoPaoHead);
+
+		Sponge("paomop_", 1);
+		GameObject.Find("GameData").GetComponent<CatController>().ClearAllPaoPao();
+		Engine.Frames(60);
+		Assert.Equal(0, Shown("paomop_"));
+		Assert.Equal(0, root.PaoPaoHead);
 	}
 
 	[Fact]
