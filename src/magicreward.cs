@@ -184,15 +184,14 @@ public class magicreward : MonoBehaviour
     void open_other_reward()
     {
         Anima.enabled = false;
-        // A zero quaternion is not a valid rotation; the reveal leans on Unity's handling of it.
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
         OpenBg.gameObject.SetActive(true);
         IconTT.gameObject.SetActive(false);
     }
     void open_magic_reward()
     {
         Anima.enabled = false;
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
         transform.localScale = new Vector3(1.2f, 1.2f, 1);
         OpenBg.gameObject.SetActive(true);
         // The buffer is cleared so it holds only this flip's prize, as an "itemid&count" string.
