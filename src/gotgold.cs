@@ -69,13 +69,13 @@ public class gotgold : MonoBehaviour {
 				isgotgold = false;
 			}
 		}
-		// Any click whose ray hits a collider named "jinbi" collects the coin, not only this one.
+		// A click whose ray hits this coin's collider collects it.
 		if (Input.GetMouseButtonDown(0))//单击,计算射线碰撞
 		{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast(ray, out hit, Mathf.Infinity))
 			{
-				if (hit.collider.name == "jinbi") {
+				if (hit.collider.gameObject == gameObject) {
 					isshowgold = false;
 					Invoke ("GotGoldSound", 0.8f);
 					TouchGold ();
