@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using System;
 using UnityEngine.UI;
 
 /// <summary>
@@ -54,16 +53,15 @@ public class loading : MonoBehaviour
         //设置语言包,测试是否为中文，为真显示中文标题和按钮
         testLangu();
         //根据屏幕比例获取需要适配的图片高度，并将图片适配
-        float Standard = 1f;
         float HW = (float)Screen.width / Screen.height;
         // The background height is 980 times the width/height ratio, e.g. 1742 at 1920x1080.
-        lashenheight = 980f * HW / Standard;
+        lashenheight = 980f * HW;
         UI_root.Find("Start/Bg").GetComponent<RectTransform>().sizeDelta = new Vector2(1920, lashenheight);
         UI_root.Find("Select/Bg").GetComponent<RectTransform>().sizeDelta = new Vector2(1920, lashenheight);
         UI_root.Find("Loading/BG").GetComponent<RectTransform>().sizeDelta = new Vector2(1920, lashenheight);
         // The icon side scales with screen width from 160 at 1920 wide, e.g. 1080 wide gives
         // 160*1080/1920 = 90; the product is computed as int before dividing.
-        int icon_w_h = Convert.ToInt32(160 * Screen.width / 1920);
+        int icon_w_h = 160 * Screen.width / 1920;
         //显示广告图标位置，控制大小
         SetIconAD(icon_w_h, icon_w_h);
         IsStart = false;
@@ -170,8 +168,8 @@ public class loading : MonoBehaviour
         string current = Application.systemLanguage.ToString();
         // Only the first seven characters are compared so every Chinese variant of the enum name
         // counts as Chinese.
-        string abc = current.Length >= 7 ? current.Substring(0, 7) : current;
-        if (abc == "Chinese")
+        string prefix = current.Length >= 7 ? current.Substring(0, 7) : current;
+        if (prefix == "Chinese")
         {
             UI_root.Find("Select/Buy").gameObject.SetActive(true);
             UI_root.Find("Select/Buy_e").gameObject.SetActive(false);
