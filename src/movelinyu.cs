@@ -38,21 +38,21 @@ public class movelinyu : MonoBehaviour {
             // head.
             _vec3MouseScreenSpace = new Vector3(Input.mousePosition.x, _vec3TargetScreenSpace.y, _vec3TargetScreenSpace.z - 0.45f);
             _vec3TargetWorldSpace = Camera.main.ScreenToWorldPoint(_vec3MouseScreenSpace) + _vec3Offset;
-            float tempp;
+            float headX;
             // The head's world x is held within 0.35 to 0.8 and y stays fixed at 0.763.
             if (_vec3TargetWorldSpace.x < 0.35f)
             {
-                tempp = 0.35f;
+                headX = 0.35f;
             }
             else if (_vec3TargetWorldSpace.x > 0.8f)
             {
-                tempp = 0.8f;
+                headX = 0.8f;
             }
             else 
             {
-                tempp = _vec3TargetWorldSpace.x;
+                headX = _vec3TargetWorldSpace.x;
             }
-            _trans.position = new Vector3(tempp, 0.763f, _vec3TargetWorldSpace.z);
+            _trans.position = new Vector3(headX, 0.763f, _vec3TargetWorldSpace.z);
             yield return new WaitForFixedUpdate();
         }
         // On release the spray and sound stop and the head returns to rest.
