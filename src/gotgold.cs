@@ -10,25 +10,25 @@ public class gotgold : MonoBehaviour {
 	private Ray ray;
 	private RaycastHit hit;
 	public GameObject effecttuowei;
-	private Transform _GameRoot;
+	private Transform _UIRoot;
 	private Vector3 gotgoldmid;
 	private int centory; 
 	private float gotgoldtime;
 	private bool isgotgold;
 	void Awake () {
 		istouched = false;
-		_GameRoot = GameObject.Find ("Canvas").transform;
+		_UIRoot = GameObject.Find ("Canvas").transform;
 		endposition = GameObject.Find ("MainGame").transform.Find ("AllGameObject/living_room/end");
 	}
 
 	void ShowEffectGot () {
-		_GameRoot.Find ("MainUI/gold/Image").GetComponent<Animator> ().Play ("scaleturn");
-		_GameRoot.Find ("MainUI/gold/effect").gameObject.SetActive (true);
+		_UIRoot.Find ("MainUI/gold/Image").GetComponent<Animator> ().Play ("scaleturn");
+		_UIRoot.Find ("MainUI/gold/effect").gameObject.SetActive (true);
 		Invoke ("goldeffectclose", 2);
 	}
 	void goldeffectclose()
 	{
-		_GameRoot.Find ("MainUI/gold/effect").gameObject.SetActive (false);
+		_UIRoot.Find ("MainUI/gold/effect").gameObject.SetActive (false);
 	}
 
 	public void ShowGold(Vector3 GoldPosition,Vector3 MidGoldPosition)
