@@ -23,7 +23,7 @@ public class magicreward : MonoBehaviour
     bool isopenreward;
     bool isshowreward;
     bool isgetreward;
-    int IsMoveReward;
+    int moveRewardX;
     // Use this for initialization
     void Awake()
     {
@@ -71,16 +71,16 @@ public class magicreward : MonoBehaviour
                     open_other_reward();
                 }
             }
-            if (IsMoveReward != 0)
+            if (moveRewardX != 0)
             {
-                if (transform.localPosition.x != IsMoveReward)
+                if (transform.localPosition.x != moveRewardX)
                 {
-                    Vector3 target = new Vector3(IsMoveReward, -25, 0);
+                    Vector3 target = new Vector3(moveRewardX, -25, 0);
                     transform.localPosition = Vector3.MoveTowards(transform.localPosition, target, 40);
                 }
                 else
                 {
-                    IsMoveReward = 0;
+                    moveRewardX = 0;
                 }
             }
         }
@@ -133,10 +133,10 @@ public class magicreward : MonoBehaviour
         {
             if (positionid == 0)
             {
-                IsMoveReward = -540;
+                moveRewardX = -540;
             }
             else if (positionid == 2){
-                IsMoveReward = 540;
+                moveRewardX = 540;
             }
         }
         ItemIcon.sprite = Resources.Load<Sprite>("Props/prop_" + Res.RewardInfos[CryptoPrefs.GetInt("cat1_magic_reward" + otherid, 0)].Itemid);
