@@ -55,14 +55,14 @@ public class TextHintScript : MonoBehaviour {
 	/// <summary>
 	/// 显示提示框
 	/// </summary>
-	/// <param name="tonts">内容</param>
-	public void ShowTextHint(int type, string tonts)
+	/// <param name="content">内容</param>
+	public void ShowTextHint(int type, string content)
 	{
 		// Every footer is hidden first so that only the one picked by type shows; an unknown type
 		// leaves the text with no button.
 		gameObject.SetActive (true);
 		boxtext.transform.localPosition = new Vector3 (0, 24, 0);
-		boxtext.text = tonts;
+		boxtext.text = content;
 		OKBtn.gameObject.SetActive (false);
 		BuyGold.gameObject.SetActive (false);
 		PlayVideo.gameObject.SetActive (false);
