@@ -19,7 +19,7 @@ public class TextController: MonoBehaviour
     {
 		XElement doc = XElement.Parse(ConfigAsset.ToString());
 
-        var list = doc.Element("items")
+        var items = doc.Element("items")
             .Elements("item")
             .Select(element => new ItemInfo
             {
@@ -27,13 +27,13 @@ public class TextController: MonoBehaviour
                 Name = element.Attribute("name").Value,
 
             });
-        foreach (var item in list)
+        foreach (var item in items)
         {
             Res.ItemInfos.Add(item.Id, item);
         }
 
 
-        var list1 = doc.Element("states")
+        var states = doc.Element("states")
             .Elements("state")
             .Select(element => new StateInfo{
             	Type=int.Parse(element.Attribute("type").Value),
@@ -44,26 +44,26 @@ public class TextController: MonoBehaviour
             	Sleep=int.Parse(element.Attribute("sleep").Value),
             });
 
-        foreach (var state in list1)
+        foreach (var state in states)
         {
             Res.StateInfos.Add(state.Type, state);
         }
 
 
-        var list2 = doc.Element("propertys")
+        var properties = doc.Element("propertys")
             .Elements("property")
             .Select(element => new PropertyInfo{
             	Level=int.Parse(element.Attribute("level").Value),
             	Exp=int.Parse(element.Attribute("exp").Value)
             });//涉及到linq
 
-        foreach (var property in list2)
+        foreach (var property in properties)
         {
             Res.PropertyInfos.Add(property.Level, property);
         }
 
 
-        var list3 = doc.Element("tasks")
+        var tasks = doc.Element("tasks")
             .Elements("task")
             .Select(element => new TaskInfo{
             	Type=int.Parse(element.Attribute("type").Value),
@@ -71,47 +71,47 @@ public class TextController: MonoBehaviour
             	Reward=int.Parse(element.Attribute("reward").Value)
             });
 
-        foreach (var task in list3)
+        foreach (var task in tasks)
         {
             Res.TaskInfos.Add(task.Type, task);
         }
 
 
-        var list4 = doc.Element("toys")
+        var toys = doc.Element("toys")
             .Elements("toy")
             .Select(element => new ToyInfo{
             	Id=int.Parse(element.Attribute("id").Value),
             	ItemId=int.Parse(element.Attribute("itemid").Value)
             });
 
-        foreach (var toy in list4)
+        foreach (var toy in toys)
         {
             Res.ToyInfos.Add(toy.Id, toy);
         }
 
 
         //签到和魔法卡片奖励按行号存取
-        var list5 = doc.Element("signrewards")
+        var signs = doc.Element("signrewards")
             .Elements("signreward")
             .Select(element => new SignRewardInfo{
             	ItemId=int.Parse(element.Attribute("itemid").Value),
             	Number=int.Parse(element.Attribute("number").Value)
             });
 
-        foreach (var sign in list5)
+        foreach (var sign in signs)
         {
             Res.SignRewardInfos.Add(Res.SignRewardInfos.Count, sign);
         }
 
 
-        var list6 = doc.Element("rewards")
+        var rewards = doc.Element("rewards")
             .Elements("reward")
             .Select(element => new RewardInfo{
             	Itemid=int.Parse(element.Attribute("itemid").Value),
             	Count=int.Parse(element.Attribute("count").Value)
             });
 
-        foreach (var reward in list6)
+        foreach (var reward in rewards)
         {
             Res.RewardInfos.Add(Res.RewardInfos.Count, reward);
         }
