@@ -24,7 +24,7 @@ public class flytocar : MonoBehaviour {
 		
 		// Movement stops only at the exact local target; Lerp clamps at t = 1, so it does reach it
 		// after _moveTime, 1 second.
-		if (canmove && gameObject.transform.localPosition != new Vector3(-846, -268, 0)) {
+		if (canmove && gameObject.transform.localPosition != (Vector3)_target) {
 			_timeCount += Time.deltaTime;
 			gameObject.transform.localPosition =  Vector2.Lerp (_from, _target, _timeCount / _moveTime);
 		}
