@@ -174,9 +174,9 @@ public class TaskItem : MonoBehaviour {
 			CryptoPrefs.SetInt ("cat1_coin_golds", CryptoPrefs.GetInt ("cat1_coin_golds", 0) +  CryptoPrefs.GetInt ("cat1_task_reward" + rewardNoid+"_No", 0));
 			CryptoPrefs.SetInt ("cat1_task_finish"+task_type+"_count",2);
 			ShowTasks (curtask,rewardNoid);
-			_gameroot.GetComponent<GameRoot> ().TaskSorts ();
-			_gameroot.GetComponent<GameRoot> ().SyncCoins ();
-			_gameroot.GetComponent<GameRoot> ().GotItFinish();
+			_gameroot.TaskSorts ();
+			_gameroot.SyncCoins ();
+			_gameroot.GotItFinish();
 			_gameroot.SyncTaskPoint ();
 		}
 		_GameData.GetComponent<AudioController> ().PlayGameSound (70, 5f, false);
@@ -285,7 +285,7 @@ public class TaskItem : MonoBehaviour {
 						_GameData.GetComponent<AudioController> ().PlayGameSound (6, 5f, false);
 						is_complete = true;
 
-						_gameroot.GetComponent<GameRoot> ().TaskSorts ();
+						_gameroot.TaskSorts ();
 						_gameroot.FinishTaskShow = 1;
 					} else {
 						is_complete = false;
