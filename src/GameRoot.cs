@@ -107,7 +107,8 @@ public class GameRoot : MonoBehaviour
 
 	int Today()
 	{
-		return DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+		DateTime now = DateTime.Now;
+		return now.Year * 10000 + now.Month * 100 + now.Day;
 	}
 
 	//显示一个界面，隐藏其他界面
